@@ -187,7 +187,7 @@ public class Menu_Manager : MonoBehaviour {
         else
         {
             menu.SetActive(false);
-            store_manager_.GetComponent<Store_Manager>().select_level_dialogue();
+            select_level_dialogue();
             Game_Manager.isLevel_Continue = false;
         }
 
