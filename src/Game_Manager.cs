@@ -292,10 +292,15 @@ public class Game_Manager : MonoBehaviour {
         // Cash gate. For level N from 2 to 9, the first entry is when level_played equals N-2.
         // That entry needs enough cash: 10000 for levels 2 and 3, then 20000, 30000, 40000, 50000,
         // 70000, 90000. Passing bumps and saves level_played, so later entries skip the check.
-        // Below the threshold, level_type is never called and isPlaying stays false. Levels
-        // outside 2 to 9 show nothing and do not start gameplay from here.
+        // Below the threshold, level_type is never called and isPlaying stays false. Level 1 has
+        // no gate. Levels outside 1 to 9 show nothing and do not start gameplay from here.
         switch (current_Level)
         {
+            case 1:
+                life_Health.text = "CASH: " + Game_Manager.index;
+                level_type();
+                isPlaying = true;
+                break;
             case 2:
                 // Example: on level 4 with level_played 2 and cash 15000, nothing starts. With
                 // cash 20000, level_played becomes 3 and play begins.
@@ -490,6 +495,7 @@ public class Game_Manager : MonoBehaviour {
     {
         ad_bonus_health = true;
         button_click_sound();
+        AdsManager.SharedObject().ShowUnityADS();
     }
 
     /// <summary>
@@ -584,12 +590,17 @@ public class Game_Manager : MonoBehaviour {
 
     void Update()
     {
+        if (isCamera)
+        {
+            came_on();
+        }
+
         #region Admob Rewarded Video
-        // The ad callback only raises a flag, and the refill is applied here on the main loop.
-        // Integer halving: at the alert fuel_index is 2, so the refill sets it to 1.
+        // The ad callback only raises a flag, and the refill to half the gauge is applied here on
+        // the main loop.
         if (AdsManager.fuel_on_videoad)
         {
-            bonus_fuel_granted(fuel_index / 2);
+            bonus_fuel_granted(fuel.Length / 2);
             AdsManager.fuel_on_videoad = false;
         }
         #endregion
@@ -657,9 +668,9 @@ public class Game_Manager : MonoBehaviour {
             if (isCompleteOnce)
             {
                 isCompleteOnce = false;
-                // In the scene named level7, completion also needs at least 5 checkpoints,
+                // In the scene named Level7, completion also needs at least 5 checkpoints,
                 // otherwise it is shown as a failure.
-                if (Application.loadedLevelName == "level7")
+                if (Application.loadedLevelName == "Level7")
                 {
                     if (destroy_this.CheckPoint_counter >= 5)
                     {
@@ -783,9 +794,9 @@ public class Game_Manager : MonoBehaviour {
 
         }
         // Unlock progress only rises. Replaying an earlier level never lowers level_Unlocked.
-        if (PlayerPrefs.GetInt("level_Unlocked") < current_Level)
+        if (PlayerPrefs.GetInt("level_Unlocked") < current_Level + 1)
         {
-            PlayerPrefs.SetInt("level_Unlocked", current_Level);
+            PlayerPrefs.SetInt("level_Unlocked", current_Level + 1);
         }
         current_Level_unlocked = current_Level;
         score += current_score;
@@ -947,7 +958,7 @@ public class Game_Manager : MonoBehaviour {
 
     public void fbShare()
     {
-        Application.OpenURL("");
+        Application.OpenURL("https://www.facebook.com/examplestudio/?fref=ts");
     }
 
     void button_click_sound()
@@ -976,7 +987,7 @@ public class Game_Manager : MonoBehaviour {
             if (!alert_fuel.activeInHierarchy)
             {
                 // While the counter background is up the tick is skipped, so fuel is frozen until
-                // it is hidden elsewhere.
+                // active_gameplay hides it.
                 if (fuel_Counter_bg.activeInHierarchy)
                 {
                 }
@@ -1038,10 +1049,14 @@ public class Game_Manager : MonoBehaviour {
     #region Inapp
     public void Buy_player_Health()
     {
+        button_click_sound();
+        inApp.GetComponent<InappPurchases>().Purchase("inapp_Health");
     }
 
     public void Buy_player_Health2()
     {
+        button_click_sound();
+        inApp.GetComponent<InappPurchases>().Purchase("inapp_Health2");
     }
 
     public void inap_player_Health_granted()
@@ -1100,17 +1115,18 @@ public class Game_Manager : MonoBehaviour {
     public void close_fuel_bonus()
     {
         fuel_audio.mute = false;
-        // end_fuel_once is cleared 2 s later, not at once, so the fuel warning cannot re-trigger
-        // in the moment after closing.
+        // end_fuel_once is cleared and the counter hidden 2 s later, not at once, so the fuel
+        // warning cannot re-trigger in the moment after closing.
         Invoke("active_gameplay", 2.0f);
         alert_fuel.SetActive(false);
-        // Showing the counter background freezes the fuel tick and blocks Escape until something
-        // hides it.
+        // Showing the counter background freezes the fuel tick and blocks Escape until
+        // active_gameplay hides it.
         fuel_Counter_bg.SetActive(true);
         HideAdmobBanner();
     }
     void active_gameplay()
     {
         end_fuel_once = false;
+        fuel_Counter_bg.SetActive(false);
     }
 }

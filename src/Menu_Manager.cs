@@ -413,6 +413,7 @@ public class Menu_Manager : MonoBehaviour {
     }
     private void activate_container_Slider()
     {
+        container_Slider.SetActive(true);
     }
     /// <summary>
     /// Schedules the panel swap before playing the reverse clip. The swap fires 1 s later whether

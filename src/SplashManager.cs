@@ -29,7 +29,7 @@ public class SplashManager : MonoBehaviour {
 
 	void load_level()
 	{
-		Application.LoadLevel("Menu");
+		loading = Application.LoadLevelAsync("Menu");
 		once = false;
 	}
 
