@@ -256,22 +256,20 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal int level;
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
     }
 
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
-    public class Coroutine : YieldInstruction { }
+    public class Coroutine { }
 
     public static class Time
     {
