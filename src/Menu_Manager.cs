@@ -280,6 +280,7 @@ public class Menu_Manager : MonoBehaviour {
 
                 else if (menu.activeInHierarchy && !inapp_cash_dialogue.activeInHierarchy && More_obj.activeInHierarchy)
                 {
+                    isEscape = !isEscape;
                     More_obj.SetActive(false);
                 }
 

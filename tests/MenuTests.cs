@@ -119,6 +119,10 @@ public class MenuTests
         Play.wait(1);
         Play.escape();
         Assert.False(menu.More_obj.activeSelf);
+        Play.wait(2.1f);
+        Play.escape();
+        Play.wait(1.1f);
+        Assert.True(menu.quitDialogue.activeSelf && !menu.menu.activeSelf);
 
         menu.yesButton();
         Assert.True(Engine.has_quit);
