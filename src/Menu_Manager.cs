@@ -829,9 +829,6 @@ public class Menu_Manager : MonoBehaviour {
         }
         click_sound();
     }
-    /// <summary>
-    /// Levels 8 and 9 enable start without checking level_unlocked.
-    /// </summary>
     public void level8_Button()
     {
         level_number = 8;
@@ -841,8 +838,8 @@ public class Menu_Manager : MonoBehaviour {
         obj_text = all_objective_text;
         StopAllCoroutines();
         StartCoroutine(print_text());
-        start.SetActive(true);
-        start_disable.SetActive(false);
+        start.SetActive(level_unlocked >= 8);
+        start_disable.SetActive(level_unlocked < 8);
         click_sound();
     }
     public void level9_Button()
@@ -854,8 +851,8 @@ public class Menu_Manager : MonoBehaviour {
         obj_text = all_objective_text;
         StopAllCoroutines();
         StartCoroutine(print_text());
-        start.SetActive(true);
-        start_disable.SetActive(false);
+        start.SetActive(level_unlocked >= 9);
+        start_disable.SetActive(level_unlocked < 9);
         click_sound();
     }
 
@@ -1206,8 +1203,7 @@ public class Menu_Manager : MonoBehaviour {
     /// Charges nothing here; it only checks the balance. The price applies only when level_played
     /// equals the level's index (level_number - 1); any other level loads at once. The
     /// "health_Index" thresholds for levels 3, 4, 5, 6, 7, 8 and 9 are 20000, 30000, 40000, 50000,
-    /// 50000, 70000 and 90000. Only levels 1 to 3 match the price shown by level_selection_pannel,
-    /// so from level 4 on the threshold is lower than the displayed price.
+    /// 70000, 90000 and 110000, the prices shown by level_selection_pannel.
     /// </summary>
     public void load_level()
     {
@@ -1338,7 +1334,7 @@ public class Menu_Manager : MonoBehaviour {
             case 7:
                 if (level_played == 6)
                 {
-                    if (PlayerPrefs.GetInt("health_Index") >= 50000)
+                    if (PlayerPrefs.GetInt("health_Index") >= 70000)
                     {
                         activate_loading();
                         Invoke("level7", 2f);
@@ -1357,7 +1353,7 @@ public class Menu_Manager : MonoBehaviour {
             case 8:
                 if (level_played == 7)
                 {
-                    if (PlayerPrefs.GetInt("health_Index") >= 70000)
+                    if (PlayerPrefs.GetInt("health_Index") >= 90000)
                     {
                         activate_loading();
                         Invoke("level8", 2f);
@@ -1376,7 +1372,7 @@ public class Menu_Manager : MonoBehaviour {
             case 9:
                 if (level_played == 8)
                 {
-                    if (PlayerPrefs.GetInt("health_Index") >= 90000)
+                    if (PlayerPrefs.GetInt("health_Index") >= 110000)
                     {
                         activate_loading();
                         Invoke("level9", 2f);

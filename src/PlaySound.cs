@@ -110,7 +110,9 @@ public class PlaySound : MonoBehaviour
 			}
 		} else {
 			for (int i=0; i<awakeAudioSources.Length; i++) {
-				awakeAudioSources [i].Pause ();
+				if (awakeAudioSources [i]) {
+					awakeAudioSources [i].Pause ();
+				}
 			}
 		}
 	}
@@ -126,7 +128,9 @@ public class PlaySound : MonoBehaviour
 			}
 		} else {
 			for (int i=0; i<PlaneAudioSources.Length; i++) {
-				PlaneAudioSources [i].Pause ();
+				if (PlaneAudioSources [i]) {
+					PlaneAudioSources [i].Pause ();
+				}
 			}
 		}
 	}
@@ -141,7 +145,9 @@ public class PlaySound : MonoBehaviour
 			}
 		} else {
 			for (int i=0; i<FlyAudioSources.Length; i++) {
-				FlyAudioSources [i].Pause ();
+				if (FlyAudioSources [i]) {
+					FlyAudioSources [i].Pause ();
+				}
 			}
 		}
 	}
@@ -152,17 +158,23 @@ public class PlaySound : MonoBehaviour
 	public void flySound_Pause ()
 	{
 		for (int i=0; i<FlyAudioSources.Length; i++) {
-			FlyAudioSources [i].Pause ();
+			if (FlyAudioSources [i]) {
+				FlyAudioSources [i].Pause ();
+			}
 		}
 		for (int i =0; i<PlaneAudioSources.Length; i++) {
-			PlaneAudioSources [i].Pause ();
+			if (PlaneAudioSources [i]) {
+				PlaneAudioSources [i].Pause ();
+			}
 		}
 	}
 	
 	public void PauseBgMusic ()
 	{
 		for (int i=0; i<awakeAudioSources.Length; i++) {
-			awakeAudioSources [i].Pause ();
+			if (awakeAudioSources [i]) {
+				awakeAudioSources [i].Pause ();
+			}
 		}
 	}
 

@@ -196,7 +196,7 @@ public class MenuTests
         menu.level5_Button();
         Assert.Equal(string.Empty, menu.missions_Text.text);
         menu.level8_Button();
-        Assert.True(menu.start.activeSelf && !menu.start_disable.activeSelf);
+        Assert.True(menu.start_disable.activeSelf && !menu.start.activeSelf);
     }
 
     [Fact]
