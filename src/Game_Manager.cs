@@ -107,8 +107,8 @@ public class Game_Manager : MonoBehaviour {
     {
         instance = this;
         player_number = Store_Manager.plane_number;
-        // -1 is SleepTimeout.NeverSleep, which keeps the screen awake for the whole level.
-        Screen.sleepTimeout = -1;
+        // Keeps the screen awake for the whole level.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         if (!PlayerPrefs.HasKey("level_played"))
         {
             PlayerPrefs.SetInt("level_played", level_played);

@@ -283,6 +283,11 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public static class Input
     {
         public static bool GetKeyDown(KeyCode key) => key != KeyCode.None && Engine.pressed == key;
